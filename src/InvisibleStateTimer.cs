@@ -26,7 +26,7 @@ public class InvisibleStateTimer : MonoBehaviour
         }
         else
         {
-            if(!o.shiningStart)
+            if(!PlayerAnimation.shiningStart)
             PlayerControl.playerAnim.ShiningStart(4, 1, true);
             shiningStep = 0;
         }

@@ -349,13 +349,13 @@ public class PlayerControl : MonoBehaviour
         // Invisible makes clouds harmless, but enemies and enemy bullets still reach EnemyAttack.
         if (!PlayerControl.invisible)
         {
-            if (((Component) collision.gameObject).tag == "Cloud")
+            if (collision.gameObject.tag == "Cloud")
             {
                 audio.PlayOneShot(hitSound);
                 PlayerControl.hit = true;
             }
         }
-        if (((Component) collision.gameObject).tag == "Enemy" || ((Component) collision.gameObject).tag == "MikuBullet")
+        if (collision.gameObject.tag == "Enemy" || collision.gameObject.tag == "MikuBullet")
         {
             // enemyHit lasts 1 s in EnemyHit, so one contact cannot deal damage on several frames
             // in a row.
@@ -374,7 +374,7 @@ public class PlayerControl : MonoBehaviour
     {
         if (!PlayerControl.invisible)
         {
-            if (((Component) collision.gameObject).tag == "Cloud")
+            if (collision.gameObject.tag == "Cloud")
             {
                 PlayerControl.hit = false;
             }

@@ -7,11 +7,11 @@ public class PlayerFace : MonoBehaviour {
 		if (!Controller.gameOver) {
 			// While super and past the first six frames, the face is pushed forward to z -0.5; in
 			// the first six frames it goes back to 0.1 and the sprite is chosen.
-			if (PlayerControl.superMan && FrameTimer.frameCount >= 6) {
+			if (PlayerControl.superMan && PlayerAnimation.frameCount >= 6) {
                 transform.localPosition = new Vector3(transform.localPosition.x, transform.localPosition.y, -0.5f);
 			}
 
-			else if (FrameTimer.frameCount < 6) {
+			else if (PlayerAnimation.frameCount < 6) {
 				transform.localPosition = new Vector3(transform.localPosition.x, transform.localPosition.y, 0.1f);
 
                 // Priority is enemy hit, then hit, then special weapon, then normal, so a death
@@ -32,9 +32,9 @@ public class PlayerFace : MonoBehaviour {
 			Dead();
 		}
 
-		// Opacity follows FrameTimer.shining inverted, so the face blinks while invisible.
+		// Opacity follows PlayerAnimation.shining inverted, so the face blinks while invisible.
 		if (PlayerControl.invisible)
-			renderer.material.SetFloat("_Opacity", 1 - FrameTimer.shining);
+			renderer.material.SetFloat("_Opacity", 1 - PlayerAnimation.shining);
 	}
 
 	/// <summary>

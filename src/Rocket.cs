@@ -30,7 +30,7 @@ public class Rocket : MonoBehaviour {
 	
 	// Update is called once per frame
 	public void Update () {
-		if (FrameTimer.frameCount < 6 && display) {
+		if (PlayerAnimation.frameCount < 6 && display) {
 			renderer.material.SetFloat("_Opacity", 1.0f);
 			display = false;
 		}

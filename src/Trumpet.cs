@@ -19,7 +19,7 @@ public class Trumpet : MonoBehaviour {
 	}
 
 	public void Update () {
-		if (FrameTimer.frameCount < 6 && display) {
+		if (PlayerAnimation.frameCount < 6 && display) {
 			renderer.material.SetFloat("_Opacity", 1.0f);
 			display = false;
 		}
