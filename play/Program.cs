@@ -1,7 +1,7 @@
 // The start: does the Unity player's part. It loads scene xy_00, runs frames of game time through the
 // engine stand-in and reads typed commands, one a line:
 //   wait N        run N frames (60 a second)
-//   tap X Y [N]   press at a screen pixel (from the top left), hold it N frames, release
+//   tap X Y [N]   press at a screen pixel (from the top left), hold it N frames, release, one more frame
 //   key K N       hold key K for N frames
 //   tilt X        set the device's acceleration x
 //   screen        print the screen
@@ -68,6 +68,7 @@ public static class Play
 				Frames(1);
 				Input.buttonUp = false;
 				Input.touchCount = 0;
+				Frames(1);
 				return "";
 			case "key" when w.Length == 3 && int.TryParse(w[2], out var frames):
 				Input.keys.Add(w[1]);

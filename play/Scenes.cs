@@ -67,19 +67,21 @@ public static class Scenes
 	static void Title()
 	{
 		Camera();
+		// Placed clear of the buttons of the panel that each one opens.
+		var buttons = new GameObject[4];
+		var heights = new[] { 9, 7.5f, 6, 3 };
+		for (int i = 0; i < 4; i++)
+		{
+			buttons[i] = Obj("button0" + (i + 1), 5, heights[i], -1);
+			buttons[i].layer = 9 + i;
+			Box(buttons[i], 4, 1.4f);
+			buttons[i].AddComponent<ButtonShining>();
+		}
 		var title = Obj("MainTitle", 5, 7.5f, 5);
 		title.AddComponent<InitateData>();
 		title.AddComponent<AudioSource>();
 		var m = title.AddComponent<MainTitle>();
 		m.guiSkin = new GUISkin { name = "skin" };
-		var buttons = new GameObject[4];
-		for (int i = 0; i < 4; i++)
-		{
-			buttons[i] = Obj("button0" + (i + 1), 5, 8 - 2 * i, -1);
-			buttons[i].layer = 9 + i;
-			Box(buttons[i], 4, 1.4f);
-			buttons[i].AddComponent<ButtonShining>();
-		}
 		m.button01 = buttons[0];
 		m.button02 = buttons[1];
 		m.button03 = buttons[2];

@@ -109,7 +109,7 @@ namespace UnityEngine
 			for (var t = from.GetType(); t != typeof(MonoBehaviour) && t != typeof(Behaviour) && t != typeof(Component); t = t.BaseType)
 				foreach (var f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
 				{
-					if (script && (!f.IsPublic || f.Attributes.HasFlag(FieldAttributes.NotSerialized))) continue;
+					if (script && (!f.IsPublic || f.IsDefined(typeof(NonSerializedAttribute)))) continue;
 					var v = f.GetValue(from);
 					if (v is Object o && map.TryGetValue(o, out var mapped)) v = mapped;
 					if (v is Material m) v = m.Copy();

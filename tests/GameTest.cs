@@ -26,9 +26,11 @@ public abstract class GameTest : IDisposable
 	protected static Drawn Gui(string content) => GUI.drawn.FirstOrDefault(d => d.content == content);
 
 	/// <summary>Taps the centre of the GUI element drawn last frame with this content.</summary>
-	protected static void Press(string content)
+	protected static void Press(string content) => Press(Gui(content));
+
+	protected static void Press(Drawn drawn)
 	{
-		var r = Gui(content).rect;
+		var r = drawn.rect;
 		Do($"tap {r.x + r.width / 2} {r.y + r.height / 2}");
 	}
 
