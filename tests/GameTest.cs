@@ -41,6 +41,22 @@ public abstract class GameTest : IDisposable
 		Do($"tap {p.x} {Screen.height - p.y}");
 	}
 
+	/// <summary>The sounds started since the last print.</summary>
+	protected static string Sounds() => Play.Screen().Split('\n').Last();
+
+	protected static GameObject[] All(string name) => Engine.Live().Where(g => g.name == name).ToArray();
+
+	/// <summary>Runs frames in the one-second grace that follows a hit, so that no enemy ends the run.</summary>
+	protected static void Survive(int frames)
+	{
+		for (int i = 0; i < frames; i++)
+		{
+			PlayerControl.enemyHit = true;
+			Do("wait 1");
+		}
+		PlayerControl.enemyHit = false;
+	}
+
 	/// <summary>From the title, the start button: a new run in xy_01.</summary>
 	protected static void StartRun()
 	{

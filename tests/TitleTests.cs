@@ -18,7 +18,7 @@ public class TitleTests : GameTest
 		StartRun();
 		Assert.Equal("xy_01", Engine.scene);
 		Assert.Equal(1, Float(start, "_Shining"));
-		Assert.Contains("button_ok", Play.Screen());
+		Assert.Contains("button_ok", Sounds());
 		Do("wait 60");
 		Assert.True(Find("Player").transform.position.y > 3);
 		Assert.True(Controller.dy > 0);
@@ -103,7 +103,7 @@ public class TitleTests : GameTest
 		Press("Back");
 		StartRun();
 		Do("wait 1");
-		Assert.DoesNotContain("bgm", Play.Screen());
+		Assert.DoesNotContain("bgm", Sounds());
 		Assert.Equal("bg_1", Find("BG").renderer.material.mainTexture.name);
 		Play.Boot(640, 960, 1, prefs);
 		Do("wait 130");
@@ -113,6 +113,6 @@ public class TitleTests : GameTest
 		Press("Back");
 		StartRun();
 		Do("wait 1");
-		Assert.Matches("bgm_(luka|miku)", Play.Screen());
+		Assert.Matches("bgm_(luka|miku)", Sounds());
 	}
 }
