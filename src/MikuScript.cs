@@ -285,7 +285,7 @@ public class MikuScript : MonoBehaviour
 			Vector2 result = movePosition - new Vector2(transform.position.x, transform.position.y);
 			// Moves a fixed fraction of the remaining distance each frame, so it slows as it nears
 			// the target.
-			if (Mathf.Abs(result.magnitude) > 0.05f) transform.Translate(new Vector3(result.x, result.y, 0) * 5 * Time.deltaTime);
+			if (Mathf.Abs(result.magnitude) > 0.05f) transform.Translate(new Vector3(result.x, result.y, 0) * 5 * Time.deltaTime, Space.World);
 			else 
 			{
 				transform.position = new Vector3(movePosition.x, transform.position.y, transform.position.z);
