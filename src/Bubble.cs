@@ -18,7 +18,7 @@ public class Bubble : MonoBehaviour {
 	
 	public void Update () {
 	
-		if(Time.frameCount < 6 && display){
+		if(PlayerAnimation.frameCount < 6 && display){
 		
 			renderer.material.SetFloat ("_Opacity", 1);
 			display = false;

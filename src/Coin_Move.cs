@@ -92,7 +92,7 @@ public class Coin_Move : MonoBehaviour {
 				if(magnetSpeed<30) magnetSpeed+=30 *Time.deltaTime;
 				else magnetSpeed = 30;
 				
-				t.Translate (new Vector3(temDis.x,temDis.y,0) *magnetSpeed * Time.deltaTime , Space.World);
+				t.Translate (new Vector3(temDis.x,temDis.y,0) *magnetSpeed * Time.deltaTime);
 			}
 		}
 }
