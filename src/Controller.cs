@@ -401,7 +401,7 @@ public class Controller : MonoBehaviour
 		if(money > InitateData.mostMoney)
 			PlayerPrefs.SetInt("MostMoney", money);
 		if(Mathf.Round(distance) > InitateData.distance)
-			PlayerPrefs.SetInt("Distance", (int)distance);
+			PlayerPrefs.SetInt("Distance", (int)Mathf.Round(distance));
 
 		PlayerPrefs.SetInt("TotalDistance", (int)(Mathf.Round(distance) + InitateData.totalDistance));
 		PlayerPrefs.SetInt("TotalGetMoney", money + InitateData.totalGetMoney);

@@ -19,6 +19,8 @@ public class FPS : MonoBehaviour {
 	}
 	
 	void Update (){
+		// Paused frames (timeScale 0, so deltaTime 0) are left out of the average.
+		if( Time.timeScale == 0 ) return;
 		timeleft -= Time.deltaTime;
 		// Averages timeScale/deltaTime per frame over the interval. At timeScale 1 this is the
 		// mean instantaneous FPS.

@@ -33,6 +33,8 @@ namespace UnityEngine
 		/// <summary>Every scene object goes; the named scene is built, then each object is woken.</summary>
 		public static void LoadLevel(string name)
 		{
+			foreach (var g in objects)
+				foreach (var c in g.components) c.destroyed = g.destroyed = true;
 			objects.Clear();
 			coroutines.Clear();
 			touching.Clear();

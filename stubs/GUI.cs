@@ -29,7 +29,7 @@ namespace UnityEngine
 	{
 		public string kind, content, style;
 		public Rect rect;
-		public override string ToString() => $"{kind} \"{content}\"{(style == null ? "" : " (" + style + ")")} {rect}";
+		public override string ToString() => $"{kind} \"{content?.Replace("\n", "\\n")}\"{(style == null ? "" : " (" + style + ")")} {rect}";
 	}
 
 	public static class GUI
