@@ -39,6 +39,7 @@ public static class Play
 		PlayerPrefs.path = prefs;
 		Time.timeScale = 1;
 		Input.keys.Clear();
+		Engine.sounds.Clear();
 		Input.acceleration = Vector3.zero;
 		Scenes.Register();
 		Engine.LoadLevel("xy_00");

@@ -57,7 +57,7 @@ namespace UnityEngine
 			return screen;
 		}
 
-		public static void BeginGroup(Rect r) => groups.Push(Offset + new Vector2(r.x, r.y));
+		public static void BeginGroup(Rect r) => groups.Push(new Vector2(Offset.x + r.x, Offset.y + r.y));
 		public static void EndGroup() => groups.Pop();
 
 		public static void Box(Rect r, string text) => Record("box", r, text, null);
