@@ -115,7 +115,6 @@ namespace UnityEngine
 					var v = f.GetValue(from);
 					if (v is Object o && map.TryGetValue(o, out var mapped)) v = mapped;
 					if (v is Material m) v = m.Copy();
-					if (v is IList list && v.GetType().IsGenericType) v = Activator.CreateInstance(v.GetType(), list);
 					f.SetValue(to, v);
 				}
 		}
@@ -197,15 +196,15 @@ namespace UnityEngine
 					}
 					else
 					{
-						Message(a, "OnCollisionEnter", new Collision { gameObject = b.gameObject, collider = b });
-						Message(b, "OnCollisionEnter", new Collision { gameObject = a.gameObject, collider = a });
+						Message(a, "OnCollisionEnter", new Collision { gameObject = b.gameObject });
+						Message(b, "OnCollisionEnter", new Collision { gameObject = a.gameObject });
 					}
 				}
 			foreach (var (a, b) in touching)
 				if (!now.Contains((a, b)) && !a.isTrigger && !b.isTrigger)
 				{
-					Message(a, "OnCollisionExit", new Collision { gameObject = b.gameObject, collider = b });
-					Message(b, "OnCollisionExit", new Collision { gameObject = a.gameObject, collider = a });
+					Message(a, "OnCollisionExit", new Collision { gameObject = b.gameObject });
+					Message(b, "OnCollisionExit", new Collision { gameObject = a.gameObject });
 				}
 			touching = now;
 		}

@@ -25,8 +25,6 @@ namespace UnityEngine
 		}
 
 		public static void Destroy(Object obj) => Engine.destroyQueue.Add(obj);
-
-		public override string ToString() => name;
 	}
 
 	public class GameObject : Object
@@ -94,7 +92,7 @@ namespace UnityEngine
 		internal bool started;
 
 		public Transform transform => gameObject.transform;
-		public string tag { get => gameObject.tag; set => gameObject.tag = value; }
+		public string tag => gameObject.tag;
 		public Renderer renderer => gameObject.renderer;
 		public AudioSource audio => gameObject.audio;
 		public Animation animation => gameObject.animation;
@@ -263,15 +261,15 @@ namespace UnityEngine
 
 		public bool Raycast(Ray ray, out RaycastHit hit, float distance)
 		{
-			hit = new RaycastHit { collider = this, point = new Vector3(ray.origin.x, ray.origin.y, transform.position.z), distance = transform.position.z - ray.origin.z };
-			return gameObject.live && gameObject.activeInHierarchy && Contains(ray.origin) && hit.distance >= 0 && hit.distance <= distance;
+			hit = new RaycastHit { collider = this };
+			var along = transform.position.z - ray.origin.z;
+			return gameObject.live && gameObject.activeInHierarchy && Contains(ray.origin) && along >= 0 && along <= distance;
 		}
 	}
 
 	public class Collision
 	{
 		public GameObject gameObject;
-		public Collider collider;
 	}
 
 	public class AudioSource : Behaviour
