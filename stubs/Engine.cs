@@ -152,14 +152,12 @@ namespace UnityEngine
 			foreach (var c in Scripts()) if (Running(c)) Send(c, "LateUpdate");
 			GUI.BeginFrame();
 			foreach (var c in Scripts()) if (Running(c)) Send(c, "OnGUI");
-			foreach (var o in destroyQueue.ToList())
+			foreach (GameObject g in destroyQueue.ToList())
 			{
-				var g = o as GameObject ?? ((Component)o).gameObject;
-				foreach (var c in g.GetComponentsInChildren()) c.destroyed = true;
-				foreach (var t in g.GetComponentsInChildren().OfType<Transform>()) t.gameObject.destroyed = true;
+				foreach (var c in g.GetComponentsInChildren()) c.destroyed = c.gameObject.destroyed = true;
 				g.transform.parent = null;
-				objects.RemoveAll(x => x.destroyed);
 			}
+			objects.RemoveAll(x => x.destroyed);
 			destroyQueue.Clear();
 			if (pendingLoad != null) { var name = pendingLoad; pendingLoad = null; LoadLevel(name); }
 		}
