@@ -251,10 +251,10 @@ namespace UnityEngine
 
 		internal bool Overlaps(Vector3 centre, Vector2 otherSize)
 		{
-			var s = transform.lossyScale;
+			var s = worldSize;
 			var c = transform.position;
-			return Math.Abs(c.x - centre.x) * 2 < Math.Abs(size.x * s.x) + otherSize.x
-				&& Math.Abs(c.y - centre.y) * 2 < Math.Abs(size.y * s.y) + otherSize.y;
+			return Math.Abs(c.x - centre.x) * 2 < s.x + otherSize.x
+				&& Math.Abs(c.y - centre.y) * 2 < s.y + otherSize.y;
 		}
 
 		internal Vector2 worldSize => new Vector2(Math.Abs(size.x * transform.lossyScale.x), Math.Abs(size.y * transform.lossyScale.y));
