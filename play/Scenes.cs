@@ -144,6 +144,7 @@ public static class Scenes
 		var coinFX = Effect("coinFX");
 		coinFX.AddComponent<ParticleEmitter>();
 		var coin = Prefab("coin", "Other", 0.6f, 0.6f, true, 8);
+		coin.AddComponent<ShiningFX>();
 		var c = coin.AddComponent<Coin_Move>();
 		c.coinFX = coinFX;
 		c.playerFX01 = Effect("playerFX01");

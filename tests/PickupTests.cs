@@ -28,6 +28,10 @@ public class PickupTests : GameTest
 		Assert.InRange(coins.Length, 1, 9);
 		Assert.All(coins, c => Assert.InRange(c.transform.position.x, 1.5f, 9));
 		Assert.InRange(ItemGenerator.coinNumMax, 5, 9);
+		var glow = coins[0].renderer.material.floats["_Shining"];
+		Survive(1);
+		Assert.NotEqual(glow, coins[0].renderer.material.floats["_Shining"]);
+		Assert.All(coins, c => Assert.InRange(c.renderer.material.floats["_Shining"], 0, 0.2f));
 		Controller.energy = 45;
 		var score = Controller.score;
 		Controller.coin = 0;
