@@ -86,10 +86,10 @@ namespace UnityEngine
 			var copy = new GameObject(g.name) { tag = g.tag, layer = g.layer, active = g.active };
 			map[g] = copy;
 			map[g.transform] = copy.transform;
+			copy.transform.parent = parent;
 			copy.transform.localPosition = g.transform.localPosition;
 			copy.transform.localRotation = g.transform.localRotation;
 			copy.transform.localScale = g.transform.localScale;
-			if (parent != null) { copy.transform.parent = parent; copy.transform.localPosition = g.transform.localPosition; copy.transform.localRotation = g.transform.localRotation; }
 			foreach (var c in g.components.Skip(1))
 			{
 				var n = (Component)Activator.CreateInstance(c.GetType());
