@@ -66,7 +66,7 @@ public class Enemy03_Move : MonoBehaviour
 			if(start)
 			{
 				// It enters with the scroll until y 15.5, then tracks the player's x. It re-reads
-				// the target every 0.1 s, moves at 5 units/s, and snaps once within 0.05.
+				// the target every 0.1 s, moves at 5 units/s, and snaps once within 0.05 or half a step.
 				t.position = new Vector3(t.position.x,  t.position.y - Controller.dy , t.position.z);
 				if(t.position.y < 15.5f)
 					start = false;
@@ -87,7 +87,7 @@ public class Enemy03_Move : MonoBehaviour
 					}
 
 					float _tmpP = t.position.x;
-					if(Mathf.Abs(_tmpP - attackPosition) > 0.05f)
+					if(Mathf.Abs(_tmpP - attackPosition) > Mathf.Max(0.05f, 2.5f * Time.deltaTime))
 					{
 						if(_tmpP > attackPosition)
 							t.position = new Vector3(t.position.x - 5 * Time.deltaTime,  t.position.y,  t.position.z);

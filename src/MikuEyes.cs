@@ -14,6 +14,7 @@ public class MikuEyes : MonoBehaviour
 	
 	private bool normalSwitch;
 	private bool deadSwitch;
+	private bool hitSwitch;
 	
 	void Start ()
 	{
@@ -22,15 +23,15 @@ public class MikuEyes : MonoBehaviour
 		discard = false;
 		normalSwitch = true;
 		deadSwitch = true;
+		hitSwitch = true;
 	}
 
 	void Update () 
 	{
 		if (!dead)
 		{
-			// While hit stays true, a new Hit coroutine starts every frame. The first one to
-			// finish clears hit.
-			if (hit) StartCoroutine(Hit());
+			// While hit stays true, one Hit coroutine runs, and it clears hit when it ends.
+			if (hit) { if (hitSwitch) StartCoroutine(Hit()); }
 			else if (normalSwitch) 
 			{
 				Normal();
@@ -58,11 +59,13 @@ public class MikuEyes : MonoBehaviour
 	
 	IEnumerator Hit()
 	{
+		hitSwitch = false;
 		transform.localPosition = new Vector3(-0.04f, 0, 0.1f);
 		renderer.material.SetTextureOffset("_MainTex", new Vector2(0, 0.645f));
 		yield return new WaitForSeconds(0.5f);
 		hit = false;
 		normalSwitch = true;
+		hitSwitch = true;
 	}
 	  
 	void Dead()

@@ -368,16 +368,13 @@ public class PlayerControl : MonoBehaviour
     }
 
     /// <summary>
-    /// If invisible starts while touching a cloud, hit is never cleared on exit.
+    /// Leaving a cloud clears hit, invisible or not, so a hit taken before invisibility does not stay.
     /// </summary>
     public virtual void OnCollisionExit(Collision collision)
     {
-        if (!PlayerControl.invisible)
+        if (collision.gameObject.tag == "Cloud")
         {
-            if (collision.gameObject.tag == "Cloud")
-            {
-                PlayerControl.hit = false;
-            }
+            PlayerControl.hit = false;
         }
     }
 

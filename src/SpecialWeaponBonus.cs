@@ -88,6 +88,7 @@ public class SpecialWeaponBonus : MonoBehaviour {
 				else {
 					bonusText.GetComponent<TextMesh>().text = "+20000";
 					PlayerControl.bulletNum += InitateData.trumpetBullet;
+					Controller.score += 18000;
 				}
 				break;
 			case 1:
@@ -102,6 +103,7 @@ public class SpecialWeaponBonus : MonoBehaviour {
 				else {
 					bonusText.GetComponent<TextMesh>().text = "+20000";
 					PlayerControl.bulletNum += InitateData.rocketBullet;
+					Controller.score += 18000;
 				}
 				break;
 			case 2:
@@ -116,6 +118,7 @@ public class SpecialWeaponBonus : MonoBehaviour {
 				else {
 					bonusText.GetComponent<TextMesh>().text = "+20000";
 					PlayerControl.bulletNum += InitateData.bubbleBullet;
+					Controller.score += 18000;
 				}
 				break;
 			case 3:
@@ -129,6 +132,7 @@ public class SpecialWeaponBonus : MonoBehaviour {
 				
 				else {
 					bonusText.GetComponent<TextMesh>().text = "+20000";
+					Controller.score += 18000;
 				}
 				break;
 			default:
@@ -140,7 +144,8 @@ public class SpecialWeaponBonus : MonoBehaviour {
 			// x is clamped to 1..9 so the popup text stays inside the field near the edges.
 			Instantiate(bonusText, new Vector3(Mathf.Clamp(pos.x, 1, 9), pos.y, -1.8f), Quaternion.Euler(0, 0, 0));
 
-			// Every pickup adds 2000 to the score whatever its type.
+			// Every pickup adds 2000 to the score whatever its type; a repeat has added 18000 more, the
+			// 20000 that its text shows.
 			Controller.score += 2000;
 
 			Destroy(gameObject);
