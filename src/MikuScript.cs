@@ -247,7 +247,7 @@ public class MikuScript : MonoBehaviour
 					attackPosition = Mathf.Clamp(player.transform.position.x, 1.5f, 8.5f);
 					getPlayerPosition = false;
 				}
-			if (Mathf.Abs(transform.position.x - attackPosition) > 0.05f)
+			if (Mathf.Abs(transform.position.x - attackPosition) > Mathf.Max(0.05f, 2.5f * Time.deltaTime))
 			{
 				if (transform.position.x > attackPosition) transform.position = new Vector3(transform.position.x - 5 * Time.deltaTime, transform.position.y, transform.position.z);
 				else transform.position = new Vector3(transform.position.x + 5 * Time.deltaTime, transform.position.y, transform.position.z);	
