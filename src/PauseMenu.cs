@@ -1,6 +1,5 @@
 using System;
 using System.Collections;
-using Boo.Lang.Runtime;
 using UnityEngine;
 
 /// <summary>
@@ -46,7 +45,7 @@ public class PauseMenu : MonoBehaviour
     {
         // The scale and the virtual x, y, xHalf and yHalf are computed once, so a later change of
         // screen size or orientation is not picked up.
-        guiScale = this.ScaleGUI();
+        guiScale = ScaleGUI();
     }
 
     public virtual void Start()
@@ -59,19 +58,17 @@ public class PauseMenu : MonoBehaviour
     public virtual Vector3 ScaleGUI()
     {
         float scale;
-        scale = default(float);
         Vector3 scaleVector;
-        scaleVector = default(Vector3);
         // Height over width, so 1.5 is a 640x960 portrait screen; taller screens give values above
         // 1.5.
-        float screenRatio = ((float) Screen.height + (float) 0) / (float) Screen.width;
+        float screenRatio = (float) Screen.height / Screen.width;
         // Taller than 2:3 keeps a fixed virtual width of 640 and lets the height grow; otherwise
         // the virtual height is fixed at 960 and the width follows.
-        if (!(screenRatio <= 1.5f))
+        if (screenRatio > 1.5f)
         {
             // For example, 1080x1920 gives a ratio of about 1.78, a scale of 1.6875, and a virtual
             // area of 640 by about 1138.
-            scale = ((float)Screen.width + (float)0) / (float) 640;
+            scale = (float) Screen.width / 640;
             scaleVector = new Vector3(scale, scale, 1f);
             x = 640;
             y = 640 * screenRatio;
@@ -82,7 +79,7 @@ public class PauseMenu : MonoBehaviour
         {
             // For example, 768x1024 gives a ratio of about 1.33, a scale of about 1.067, and a
             // virtual area of 720 by 960.
-            scale = ((float)Screen.height + (float)0) / (float) 960;
+            scale = (float) Screen.height / 960;
             scaleVector = new Vector3(scale, scale, 1f);
             x = 960 / screenRatio;
             y = 960;
@@ -103,43 +100,43 @@ public class PauseMenu : MonoBehaviour
             {
                 // The group is 600 tall but the box only 400, so the three buttons fit inside the
                 // box.
-                GUI.BeginGroup(new Rect(xHalf - 150, yHalf - 200, (float) 300, (float) 600));
-                GUI.Box(new Rect((float) 0, (float) 0, (float) 300, (float) 400), "Paused");
-                ((PlayerControl) (((Component) this).GetComponent(typeof(PlayerControl)))).enabled = false;
+                GUI.BeginGroup(new Rect(xHalf - 150, yHalf - 200, 300, 600));
+                GUI.Box(new Rect(0, 0, 300, 400), "Paused");
+                GetComponent<PlayerControl>().enabled = false;
                 // Quit and Restart only switch to a confirm dialog; time stays frozen until a
                 // confirm or Resume is pressed.
-                if (GUI.Button(new Rect((float) 20, (float) 80, (float) 260, (float) 90), "Quit"))
+                if (GUI.Button(new Rect(20, 80, 260, 90), "Quit"))
                 {
                     main = false;
                     quit = true;
                 }
-                if (GUI.Button(new Rect((float) 20, (float) 185, (float) 260, (float) 90), "Restart"))
+                if (GUI.Button(new Rect(20, 185, 260, 90), "Restart"))
                 {
                     main = false;
                     restart = true;
                 }
-                if (GUI.Button(new Rect((float) 20, (float) 290, (float) 260, (float) 90), "Resume"))
+                if (GUI.Button(new Rect(20, 290, 260, 90), "Resume"))
                 {
                     // Resume must restore timeScale, because the pause button set it to 0.
                     Time.timeScale = 1f;
                     isPaused = false;
-                    ((PlayerControl) (((Component) this).GetComponent(typeof(PlayerControl)))).enabled = true;
+                    GetComponent<PlayerControl>().enabled = true;
                 }
                 GUI.EndGroup();
             }
             else
             {
-                GUI.BeginGroup(new Rect(xHalf - 250, yHalf - 150, (float) 500, (float) 300));
+                GUI.BeginGroup(new Rect(xHalf - 250, yHalf - 150, 500, 300));
                 if (quit)
                 {
-                    GUI.Box(new Rect((float) 0, (float) 0, (float) 500, (float) 300), "Exit Game");
-                    GUI.Label(new Rect((float) 25, (float) 50, (float) 450, (float) 150), RuntimeServices.op_Addition(RuntimeServices.op_Addition("Your progress will be lost!", "\n"), "Are you sure you want to exit?"));
-                    if (GUI.Button(new Rect((float) 35, (float) 200, (float) 200, (float) 80), "No"))
+                    GUI.Box(new Rect(0, 0, 500, 300), "Exit Game");
+                    GUI.Label(new Rect(25, 50, 450, 150), "Your progress will be lost!\nAre you sure you want to exit?");
+                    if (GUI.Button(new Rect(35, 200, 200, 80), "No"))
                     {
                         main = true;
                         quit = false;
                     }
-                    if (GUI.Button(new Rect((float) 265, (float) 200, (float) 200, (float) 80), "Yes"))
+                    if (GUI.Button(new Rect(265, 200, 200, 80), "Yes"))
                     {
                         // timeScale is reset before loading because it is a global setting that
                         // carries over into the next scene.
@@ -151,14 +148,14 @@ public class PauseMenu : MonoBehaviour
                 {
                     if (restart)
                     {
-                        GUI.Box(new Rect((float) 0, (float) 0, (float) 500, (float) 300), "New Game");
-                        GUI.Label(new Rect((float) 25, (float) 50, (float) 450, (float) 150), RuntimeServices.op_Addition(RuntimeServices.op_Addition("Your progress will be lost!", "\n"), "Are you sure you want to start a new game?"));
-                        if (GUI.Button(new Rect((float) 35, (float) 200, (float) 200, (float) 80), "No"))
+                        GUI.Box(new Rect(0, 0, 500, 300), "New Game");
+                        GUI.Label(new Rect(25, 50, 450, 150), "Your progress will be lost!\nAre you sure you want to start a new game?");
+                        if (GUI.Button(new Rect(35, 200, 200, 80), "No"))
                         {
                             main = true;
                             restart = false;
                         }
-                        if (GUI.Button(new Rect((float) 265, (float) 200, (float) 200, (float) 80), "Yes"))
+                        if (GUI.Button(new Rect(265, 200, 200, 80), "Yes"))
                         {
                             // LoadLevel takes effect after this frame, so setting timeScale and
                             // isPaused after the call still applies before the new scene runs.
@@ -173,38 +170,38 @@ public class PauseMenu : MonoBehaviour
         }
         else
         {
-            if (GUI.Button(new Rect(x * 0.88f, y * 0.92f, (float) 64, (float) 64), pauseIcon, (GUIStyle) "Pause"))
+            if (GUI.Button(new Rect(x * 0.88f, y * 0.92f, 64, 64), pauseIcon, "Pause"))
             {
                 // A timeScale of 0 freezes deltaTime-based motion and WaitForSeconds, but OnGUI
                 // keeps running so the menu still works.
-                Time.timeScale = (float) 0;
+                Time.timeScale = 0;
                 isPaused = true;
             }
         }
         float energy = Controller.energy;
         float energyMax = Controller.energyMax;
-        GUI.Box(new Rect(x * 0.031f, y * 0.081f, (float) 198, (float) 28), GUIContent.none, (GUIStyle) "ProBar01B");
+        GUI.Box(new Rect(x * 0.031f, y * 0.081f, 198, 28), GUIContent.none, "ProBar01B");
         // The fill is at most 186 wide to sit inside the 198-wide frame with a 6 unit margin; the
         // minimum of 12 keeps a sliver visible at zero energy.
-        GUI.Box(new Rect(x * 0.031f + 6, y * 0.081f + 6, Mathf.Clamp(energy / energyMax * 186, (float) 12, (float) 186), (float) 16), GUIContent.none, (GUIStyle) "ProBar01");
-        GUI.Label(new Rect(x * 0.016f, y * 0.11f, (float) 60, (float) 60), moneyIcon);
-        GUI.Label(new Rect(x * 0.1f, y * 0.11f, (float) 200, (float) 60), Controller.money.ToString(), (GUIStyle) "Text01");
-        GUI.Label(new Rect(x * 0.641f, y * 0.07f, (float) 200, (float) 60), Controller.score.ToString(), (GUIStyle) "Text02");
+        GUI.Box(new Rect(x * 0.031f + 6, y * 0.081f + 6, Mathf.Clamp(energy / energyMax * 186, 12, 186), 16), GUIContent.none, "ProBar01");
+        GUI.Label(new Rect(x * 0.016f, y * 0.11f, 60, 60), moneyIcon);
+        GUI.Label(new Rect(x * 0.1f, y * 0.11f, 200, 60), Controller.money.ToString(), "Text01");
+        GUI.Label(new Rect(x * 0.641f, y * 0.07f, 200, 60), Controller.score.ToString(), "Text02");
         WeaponState weaponType = PlayerControl.specialWeaponType;
         if (weaponType == WeaponState.TRUMPET)
         {
-            GUI.Label(new Rect(x * 0.016f, y * 0.932f, (float) 60, (float) 60), weaponIcon[0]);
-            GUI.Label(new Rect(x * 0.109f, y * 0.932f, (float) 60, (float) 60), PlayerControl.bulletNum.ToString(), (GUIStyle) "Text01");
+            GUI.Label(new Rect(x * 0.016f, y * 0.932f, 60, 60), weaponIcon[0]);
+            GUI.Label(new Rect(x * 0.109f, y * 0.932f, 60, 60), PlayerControl.bulletNum.ToString(), "Text01");
         }
         else if (weaponType == WeaponState.ROCKET)
         {
-            GUI.Label(new Rect(x * 0.016f, y * 0.929f, (float) 60, (float) 60), weaponIcon[1]);
-            GUI.Label(new Rect(x * 0.109f, y * 0.932f, (float) 60, (float) 60), PlayerControl.bulletNum.ToString(), (GUIStyle) "Text01");
+            GUI.Label(new Rect(x * 0.016f, y * 0.929f, 60, 60), weaponIcon[1]);
+            GUI.Label(new Rect(x * 0.109f, y * 0.932f, 60, 60), PlayerControl.bulletNum.ToString(), "Text01");
         }
         else if (weaponType == WeaponState.BUBBLE)
         {
-            GUI.Label(new Rect(x * 0.016f, y * 0.922f, (float) 60, (float) 60), weaponIcon[2]);
-            GUI.Label(new Rect(x * 0.109f, y * 0.932f, (float) 60, (float) 60), PlayerControl.bulletNum.ToString(), (GUIStyle) "Text01");
+            GUI.Label(new Rect(x * 0.016f, y * 0.922f, 60, 60), weaponIcon[2]);
+            GUI.Label(new Rect(x * 0.109f, y * 0.932f, 60, 60), PlayerControl.bulletNum.ToString(), "Text01");
         }
         else if (weaponType != WeaponState.NONE)
         {
@@ -216,7 +213,7 @@ public class PauseMenu : MonoBehaviour
         {
             if (!isPaused)
             {
-                if (GUI.Button(new Rect(xHalf - 70, y * 0.91f, (float) 140, (float) 70), new GUIContent(RuntimeServices.op_Addition("X", Controller.bombNum.ToString()), bombIcon), (GUIStyle) "Bomb"))
+                if (GUI.Button(new Rect(xHalf - 70, y * 0.91f, 140, 70), new GUIContent("X" + Controller.bombNum, bombIcon), "Bomb"))
                 {
                     // Controller.bomb blocks a second bomb while one is active; the button itself
                     // stays clickable.
@@ -225,7 +222,7 @@ public class PauseMenu : MonoBehaviour
                         Controller.bomb = true;
                         Controller.bombNum--;
                         audio.PlayOneShot(bombSound);
-                        this.StartCoroutine(this.Bomb());
+                        StartCoroutine(Bomb());
                     }
                 }
             }
@@ -238,16 +235,12 @@ public class PauseMenu : MonoBehaviour
     /// </summary>
     public virtual IEnumerator Bomb()
     {
-        Instantiate(bomb, new Vector3((float) 5, (float) (-1), -1.8f), Quaternion.Euler((float) 0, (float) 180, (float) 0));
+        Instantiate(bomb, new Vector3(5, -1, -1.8f), Quaternion.Euler(0, 180, 0));
         yield return new WaitForSeconds(0.2f);
-        Instantiate(bomb, new Vector3((float) 3, (float) (-1), -1.8f), Quaternion.Euler((float) 0, (float) 180, (float) 0));
-        Instantiate(bomb, new Vector3((float) 6, (float) (-1), -1.8f), Quaternion.Euler((float) 0, (float) 180, (float) 0));
+        Instantiate(bomb, new Vector3(3, -1, -1.8f), Quaternion.Euler(0, 180, 0));
+        Instantiate(bomb, new Vector3(6, -1, -1.8f), Quaternion.Euler(0, 180, 0));
         yield return new WaitForSeconds(0.2f);
-        Instantiate(bomb, new Vector3((float) 1, (float) (-1), -1.8f), Quaternion.Euler((float) 0, (float) 180, (float) 0));
-        Instantiate(bomb, new Vector3((float) 9, (float) (-1), -1.8f), Quaternion.Euler((float) 0, (float) 180, (float) 0));
-    }
-
-    public virtual void Main()
-    {
+        Instantiate(bomb, new Vector3(1, -1, -1.8f), Quaternion.Euler(0, 180, 0));
+        Instantiate(bomb, new Vector3(9, -1, -1.8f), Quaternion.Euler(0, 180, 0));
     }
 }
