@@ -95,10 +95,6 @@ public class PlayerControl : MonoBehaviour
 
     private float fireStep;
 
-    public PlayerControl()
-    {
-    }
-
     public virtual void Start()
     {
         // The statics outlive a scene load, so each new game must reset them here. bulletNum is
@@ -115,22 +111,21 @@ public class PlayerControl : MonoBehaviour
         PlayerControl.magnet = false;
         PlayerControl.invisible = false;
         playerMoveSpeed = InitateData.playerSpeed;
-        PlayerControl.playerAnim = ((Transform) ((Component) this).transform.FindChild("Player_mesh")).GetComponent("PlayerAnimation") as PlayerAnimation;
+        PlayerControl.playerAnim = transform.FindChild("Player_mesh").GetComponent("PlayerAnimation") as PlayerAnimation;
     }
 
     public virtual void Update()
     {
-        float newY = ((Component) this).transform.position.y + Controller.playerSpeed * Time.deltaTime;
-        Vector3 position = ((Component) this).transform.position;
-        position.y = newY;
-        ((Component) this).transform.position = position;
+        Vector3 position = transform.position;
+        position.y += Controller.playerSpeed * Time.deltaTime;
+        transform.position = position;
         // Falling below y = -1 ends the game.
-        if (!(((Component) this).transform.position.y >= -1))
+        if (transform.position.y < -1)
         {
             Controller.gameOver = true;
         }
-        this.PlayerMove02();
-        this.Fire();
+        PlayerMove02();
+        Fire();
     }
 
     public virtual void PlayerMove01()
@@ -141,23 +136,21 @@ public class PlayerControl : MonoBehaviour
         {
             // The bounds are checked before the move, so the player can overshoot 0 or 10 by one
             // frame's step.
-            if (!(((Component) this).transform.position.x <= 0))
+            if (transform.position.x > 0)
             {
-                float newX = ((Component) this).transform.position.x - playerMoveSpeed * 0.3f * Time.deltaTime;
-                Vector3 position = ((Component) this).transform.position;
-                position.x = newX;
-                ((Component) this).transform.position = position;
+                Vector3 position = transform.position;
+                position.x -= playerMoveSpeed * 0.3f * Time.deltaTime;
+                transform.position = position;
                 PlayerControl.turnLeft = true;
             }
         }
         if (Input.GetKey("right") && !PlayerControl.trumpetLaunch)
         {
-            if (!(((Component) this).transform.position.x >= 10))
+            if (transform.position.x < 10)
             {
-                float newX = ((Component) this).transform.position.x + playerMoveSpeed * 0.3f * Time.deltaTime;
-                Vector3 position = ((Component) this).transform.position;
-                position.x = newX;
-                ((Component) this).transform.position = position;
+                Vector3 position = transform.position;
+                position.x += playerMoveSpeed * 0.3f * Time.deltaTime;
+                transform.position = position;
                 PlayerControl.turnLeft = false;
             }
         }
@@ -165,32 +158,28 @@ public class PlayerControl : MonoBehaviour
 
     public virtual void PlayerMove02()
     {
-        float acceleration = 0;
         // Tilt is multiplied by deltaTime, so the speed is proportional to how far the device is
         // tilted, not to the frame rate.
-        acceleration = Input.acceleration.x;
-        acceleration *= Time.deltaTime;
-        if (!(acceleration >= 0) && !PlayerControl.trumpetLaunch)
+        float acceleration = Input.acceleration.x * Time.deltaTime;
+        if (acceleration < 0 && !PlayerControl.trumpetLaunch)
         {
             // Facing changes even at the edge, where no movement happens.
             PlayerControl.turnLeft = true;
-            if (!(((Component) this).transform.position.x <= 0))
+            if (transform.position.x > 0)
             {
-                float newX = ((Component) this).transform.position.x + playerMoveSpeed * acceleration;
-                Vector3 position = ((Component) this).transform.position;
-                position.x = newX;
-                ((Component) this).transform.position = position;
+                Vector3 position = transform.position;
+                position.x += playerMoveSpeed * acceleration;
+                transform.position = position;
             }
         }
-        if (!(acceleration <= 0) && !PlayerControl.trumpetLaunch)
+        if (acceleration > 0 && !PlayerControl.trumpetLaunch)
         {
             PlayerControl.turnLeft = false;
-            if (!(((Component) this).transform.position.x >= 10))
+            if (transform.position.x < 10)
             {
-                float newX = ((Component) this).transform.position.x + playerMoveSpeed * acceleration;
-                Vector3 position = ((Component) this).transform.position;
-                position.x = newX;
-                ((Component) this).transform.position = position;
+                Vector3 position = transform.position;
+                position.x += playerMoveSpeed * acceleration;
+                transform.position = position;
             }
         }
     }
@@ -207,7 +196,7 @@ public class PlayerControl : MonoBehaviour
                 if (Input.GetKeyDown("a") || Input.touchCount > 0 && Input.GetTouch(0).phase == TouchPhase.Began)
                 {
                     audio.PlayOneShot(bulletSound);
-                    this.WeaponLevel();
+                    WeaponLevel();
                     if (Controller.energy >= 10)
                     {
                         Controller.energy -= 10;
@@ -222,7 +211,7 @@ public class PlayerControl : MonoBehaviour
                 if (!PlayerControl.trumpetLaunch)
                 {
                     audio.PlayOneShot(trumpetSound);
-                    this.TrumpetAttack();
+                    TrumpetAttack();
                     PlayerControl.bulletNum--;
                     if (PlayerControl.bulletNum <= 0)
                     {
@@ -238,7 +227,7 @@ public class PlayerControl : MonoBehaviour
                 if (!PlayerControl.rocketLaunch)
                 {
                     audio.PlayOneShot(rocketSound);
-                    this.RocketAttack();
+                    RocketAttack();
                     PlayerControl.bulletNum--;
                     if (PlayerControl.bulletNum <= 0)
                     {
@@ -254,23 +243,23 @@ public class PlayerControl : MonoBehaviour
             if (Input.GetKey("a") || Input.touchCount > 0 && Input.GetTouch(0).phase == TouchPhase.Stationary)
             {
                 fireStep += Time.deltaTime;
-                if (!(fireStep <= 0.2f))
+                if (fireStep > 0.2f)
                 {
                     fireStep = 0;
-                    float angle = default(float);
+                    float offset;
                     if (PlayerControl.turnLeft)
                     {
-                        angle = -1.15f;
+                        offset = -1.15f;
                     }
                     else
                     {
-                        angle = 1.15f;
+                        offset = 1.15f;
                     }
                     // The integer Range excludes its upper bound, so only bubbleSound[0] and [1]
                     // are ever played.
                     audio.PlayOneShot(bubbleSound[UnityEngine.Random.Range(0, 2)]);
                     // The bubble spawns 1.15 units to the side the player faces.
-                    Instantiate(bubbleBullet, new Vector3(((Component) this).transform.position.x + angle, ((Component) this).transform.position.y + 0.35f, -1.25f), Quaternion.Euler((float) 0, (float) 180, (float) 0));
+                    Instantiate(bubbleBullet, new Vector3(transform.position.x + offset, transform.position.y + 0.35f, -1.25f), Quaternion.Euler(0, 180, 0));
                     PlayerControl.bulletNum--;
                     if (PlayerControl.bulletNum <= 0)
                     {
@@ -287,22 +276,21 @@ public class PlayerControl : MonoBehaviour
 
     public virtual void TrumpetAttack()
     {
-        float angle;
-        angle = default(float);
+        float offset;
         if (PlayerControl.turnLeft)
         {
-            angle = -1.3f;
+            offset = -1.3f;
         }
         else
         {
-            angle = 1.3f;
+            offset = 1.3f;
         }
-        Instantiate(trumpetAttack, new Vector3(((Component) this).transform.position.x + angle, ((Component) this).transform.position.y - 0.3f, -1.8f), Quaternion.Euler((float) 0, (float) 0, (float) 0));
+        Instantiate(trumpetAttack, new Vector3(transform.position.x + offset, transform.position.y - 0.3f, -1.8f), Quaternion.Euler(0, 0, 0));
     }
 
     public virtual void RocketAttack()
     {
-        Instantiate(rocketAttack, new Vector3(((Component) this).transform.position.x, ((Component) this).transform.position.y, -1.25f), Quaternion.Euler((float) 0, (float) 0, (float) 0));
+        Instantiate(rocketAttack, new Vector3(transform.position.x, transform.position.y, -1.25f), Quaternion.Euler(0, 0, 0));
     }
 
     /// <summary>
@@ -314,30 +302,30 @@ public class PlayerControl : MonoBehaviour
         int level = PlayerControl.weaponLevel;
         if (level == 0)
         {
-            Instantiate(bullet, new Vector3(((Component) this).transform.position.x, ((Component) this).transform.position.y, -1.25f), Quaternion.Euler((float) 0, (float) 180, (float) 0));
+            Instantiate(bullet, new Vector3(transform.position.x, transform.position.y, -1.25f), Quaternion.Euler(0, 180, 0));
         }
         else
         {
             if (level == 1)
             {
-                Instantiate(bullet, new Vector3(((Component) this).transform.position.x - 0.2f, ((Component) this).transform.position.y - 0.4f, -1.25f), Quaternion.Euler((float) 0, (float) 180, (float) 0));
-                Instantiate(bullet, new Vector3(((Component) this).transform.position.x + 0.2f, ((Component) this).transform.position.y + 0.4f, -1.25f), Quaternion.Euler((float) 0, (float) 180, (float) 0));
+                Instantiate(bullet, new Vector3(transform.position.x - 0.2f, transform.position.y - 0.4f, -1.25f), Quaternion.Euler(0, 180, 0));
+                Instantiate(bullet, new Vector3(transform.position.x + 0.2f, transform.position.y + 0.4f, -1.25f), Quaternion.Euler(0, 180, 0));
             }
             else
             {
                 if (level == 2)
                 {
-                    Instantiate(bullet, new Vector3(((Component) this).transform.position.x - 0.2f, ((Component) this).transform.position.y, -1.25f), Quaternion.Euler((float) 0, (float) 180, (float) 0));
-                    Instantiate(bullet, new Vector3(((Component) this).transform.position.x + 0.2f, ((Component) this).transform.position.y, -1.25f), Quaternion.Euler((float) 0, (float) 180, (float) 0));
-                    Instantiate(bullet02, new Vector3(((Component) this).transform.position.x, ((Component) this).transform.position.y, -1.25f), Quaternion.Euler((float) 0, (float) 180, (float) 0));
+                    Instantiate(bullet, new Vector3(transform.position.x - 0.2f, transform.position.y, -1.25f), Quaternion.Euler(0, 180, 0));
+                    Instantiate(bullet, new Vector3(transform.position.x + 0.2f, transform.position.y, -1.25f), Quaternion.Euler(0, 180, 0));
+                    Instantiate(bullet02, new Vector3(transform.position.x, transform.position.y, -1.25f), Quaternion.Euler(0, 180, 0));
                 }
                 else
                 {
                     if (level == 3)
                     {
-                        Instantiate(bullet, new Vector3(((Component) this).transform.position.x, ((Component) this).transform.position.y + 0.4f, -1.25f), Quaternion.Euler((float) 0, (float) 180, (float) 0));
-                        Instantiate(bullet, new Vector3(((Component) this).transform.position.x - 0.4f, ((Component) this).transform.position.y - 0.4f, -1.25f), Quaternion.Euler((float) 0, (float) 180, (float) 0));
-                        Instantiate(bullet, new Vector3(((Component) this).transform.position.x + 0.4f, ((Component) this).transform.position.y - 0.4f, -1.25f), Quaternion.Euler((float) 0, (float) 180, (float) 0));
+                        Instantiate(bullet, new Vector3(transform.position.x, transform.position.y + 0.4f, -1.25f), Quaternion.Euler(0, 180, 0));
+                        Instantiate(bullet, new Vector3(transform.position.x - 0.4f, transform.position.y - 0.4f, -1.25f), Quaternion.Euler(0, 180, 0));
+                        Instantiate(bullet, new Vector3(transform.position.x + 0.4f, transform.position.y - 0.4f, -1.25f), Quaternion.Euler(0, 180, 0));
                     }
                 }
             }
@@ -361,8 +349,8 @@ public class PlayerControl : MonoBehaviour
             // in a row.
             if (!PlayerControl.enemyHit)
             {
-                this.EnemyAttack();
-                this.StartCoroutine(this.EnemyHit());
+                EnemyAttack();
+                StartCoroutine(EnemyHit());
             }
         }
     }
@@ -381,40 +369,40 @@ public class PlayerControl : MonoBehaviour
     public virtual void OnTriggerEnter(Collider collision)
     {
         // Layer 8 is the coin layer; the tags below may match in addition to it.
-        if (((Component) collision).gameObject.layer == 8)
+        if (collision.gameObject.layer == 8)
         {
             audio.PlayOneShot(coinSound);
         }
-        if (((Component) collision).gameObject.tag == "Bonus")
+        if (collision.gameObject.tag == "Bonus")
         {
             audio.PlayOneShot(bonusSound);
             if (!PlayerAnimation.shiningStart)
             {
-                playerAnim.ShiningStart((float) 10, 1, false);
+                playerAnim.ShiningStart(10, 1, false);
             }
         }
-        if (((Component) collision).gameObject.tag == "Money")
+        if (collision.gameObject.tag == "Money")
         {
             audio.PlayOneShot(moneySound);
             if (!PlayerAnimation.shiningStart)
             {
-                playerAnim.ShiningStart((float) 10, 1, false);
+                playerAnim.ShiningStart(10, 1, false);
             }
         }
-        if (((Component) collision).gameObject.tag == "Heart")
+        if (collision.gameObject.tag == "Heart")
         {
             audio.PlayOneShot(heartSound);
             if (!PlayerAnimation.shiningStart)
             {
-                playerAnim.ShiningStart((float) 10, 1, false);
+                playerAnim.ShiningStart(10, 1, false);
             }
         }
-        if (((Component) collision).gameObject.tag == "Special")
+        if (collision.gameObject.tag == "Special")
         {
             audio.PlayOneShot(specialSound);
             if (!PlayerAnimation.shiningStart)
             {
-                playerAnim.ShiningStart((float) 10, 1, false);
+                playerAnim.ShiningStart(10, 1, false);
             }
         }
     }
@@ -435,7 +423,7 @@ public class PlayerControl : MonoBehaviour
                 {
                     if (!PlayerAnimation.shiningStart)
                     {
-                        playerAnim.ShiningStart((float) 10, 1, false);
+                        playerAnim.ShiningStart(10, 1, false);
                     }
                     Controller.gameOver = true;
                 }
@@ -444,7 +432,7 @@ public class PlayerControl : MonoBehaviour
                     if (!PlayerAnimation.shiningStart)
                     {
                         // Eight fast fade cycles, about 0.8 s, show the hit without a game over.
-                        playerAnim.ShiningStart((float) 20, 8, true);
+                        playerAnim.ShiningStart(20, 8, true);
                     }
                     PlayerControl.specialWeaponType = WeaponState.NONE;
                 }
@@ -462,7 +450,7 @@ public class PlayerControl : MonoBehaviour
                 }
                 if (!PlayerAnimation.shiningStart)
                 {
-                    playerAnim.ShiningStart((float) 20, 8, true);
+                    playerAnim.ShiningStart(20, 8, true);
                 }
             }
             else if (state == PlayerState.HEADPHONE)
@@ -484,7 +472,7 @@ public class PlayerControl : MonoBehaviour
                 }
                 if (!PlayerAnimation.shiningStart)
                 {
-                    playerAnim.ShiningStart((float) 20, 8, true);
+                    playerAnim.ShiningStart(20, 8, true);
                 }
             }
         }
@@ -492,7 +480,7 @@ public class PlayerControl : MonoBehaviour
         {
             if (!PlayerAnimation.shiningStart)
             {
-                playerAnim.ShiningStart((float) 10, 2, false);
+                playerAnim.ShiningStart(10, 2, false);
             }
         }
     }
@@ -510,7 +498,7 @@ public class PlayerControl : MonoBehaviour
         {
             audio.PlayOneShot(enemyDeadSound);
         }
-        yield return new WaitForSeconds((float) 1);
+        yield return new WaitForSeconds(1);
         PlayerControl.enemyHit = false;
     }
 
@@ -520,22 +508,18 @@ public class PlayerControl : MonoBehaviour
         // This raises Controller.BG_speed_max by 5; the timer object spawned below holds the
         // duration.
         Controller.BG_speed_max += 5;
-        Instantiate(superStateTimer, Vector3.zero, Quaternion.Euler((float) 0, (float) 0, (float) 0));
+        Instantiate(superStateTimer, Vector3.zero, Quaternion.Euler(0, 0, 0));
     }
 
     public virtual void PlayerStateMagnet()
     {
         PlayerControl.magnet = true;
-        Instantiate(magnetStateTimer, Vector3.zero, Quaternion.Euler((float) 0, (float) 0, (float) 0));
+        Instantiate(magnetStateTimer, Vector3.zero, Quaternion.Euler(0, 0, 0));
     }
 
     public virtual void InvisibleStart()
     {
         PlayerControl.invisible = true;
-        Instantiate(invisibleStateTimer, Vector3.zero, Quaternion.Euler((float) 0, (float) 0, (float) 0));
-    }
-
-    public virtual void Main()
-    {
+        Instantiate(invisibleStateTimer, Vector3.zero, Quaternion.Euler(0, 0, 0));
     }
 }
