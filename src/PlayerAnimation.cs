@@ -11,11 +11,11 @@ public class PlayerAnimation : MonoBehaviour
 {
     public Texture[] textures;
 
-    public float frameTime;
+    public float frameTime = 0.05f;
 
-    public int shiningIterationMax;
+    public int shiningIterationMax = 1;
 
-    public float shiningSpeed;
+    public float shiningSpeed = 10;
 
     public bool shiningOpacity;
 
@@ -38,17 +38,6 @@ public class PlayerAnimation : MonoBehaviour
 
     private int shiningIteration;
 
-    public PlayerAnimation()
-    {
-        frameTime = 0.05f;
-        shiningIterationMax = 1;
-        shiningSpeed = 10;
-    }
-
-    static PlayerAnimation()
-    {
-    }
-
     public virtual void Start()
     {
         shining = 0;
@@ -62,26 +51,26 @@ public class PlayerAnimation : MonoBehaviour
     public virtual void Update()
     {
         SwitchAnimation();
-        this.ShiningFX();
+        ShiningFX();
     }
 
     public virtual void PlayAnimation(int min, int max, bool invert, bool turn)
     {
-        if (PlayerControl.turnLeft && turn != false)
+        if (PlayerControl.turnLeft && turn)
         {
-            Vector3 leftScale = ((Component) this).transform.localScale;
+            Vector3 leftScale = transform.localScale;
             leftScale.x = -1;
-            ((Component) this).transform.localScale = leftScale;
+            transform.localScale = leftScale;
         }
         else
         {
-            Vector3 rightScale = ((Component) this).transform.localScale;
+            Vector3 rightScale = transform.localScale;
             rightScale.x = 1;
-            ((Component) this).transform.localScale = rightScale;
+            transform.localScale = rightScale;
         }
         // Frames advance at most once per frameTime; the step resets to 0 and any overshoot is
         // dropped, so the real rate runs a little below 1/frameTime.
-        if (!(frameTimeStep >= frameTime))
+        if (frameTimeStep < frameTime)
         {
             frameTimeStep += Time.deltaTime;
         }
@@ -106,7 +95,7 @@ public class PlayerAnimation : MonoBehaviour
                     frameCount = max;
                 }
             }
-            ((Component) this).renderer.material.mainTexture = textures[frameCount];
+            renderer.material.mainTexture = textures[frameCount];
         }
     }
 
@@ -115,7 +104,7 @@ public class PlayerAnimation : MonoBehaviour
         // With superMan, frames 10 to 13 loop and the sprite is never mirrored.
         if (PlayerControl.superMan)
         {
-            this.PlayAnimation(10, 13, false, false);
+            PlayAnimation(10, 13, false, false);
         }
         else
         {
@@ -123,25 +112,25 @@ public class PlayerAnimation : MonoBehaviour
             // wrap to 13 again. Only a frame count of 6 or less selects the 0 to 5 loop.
             if (frameCount > 6)
             {
-                this.PlayAnimation(6, 13, true, false);
+                PlayAnimation(6, 13, true, false);
             }
             else
             {
-                this.PlayAnimation(0, 5, false, true);
+                PlayAnimation(0, 5, false, true);
             }
         }
     }
 
     public virtual IEnumerator GameOver()
     {
-        ((Component) this).animation.Play("PL_01");
+        animation.Play("PL_01");
         // Waits for the clip length, then hides both this object and its parent, after moving the
         // parent to a fixed spot.
-        yield return new WaitForSeconds(((Component) this).animation["PL_01"].length);
-        ((Component) this).animation.Stop();
-        ((Component) this).transform.parent.position = new Vector3((float) 5, (float) 0, -1.5f);
-        ((Component) this).gameObject.SetActive(false);
-        ((Component) ((Component) this).gameObject.transform.parent).gameObject.SetActive(false);
+        yield return new WaitForSeconds(animation["PL_01"].length);
+        animation.Stop();
+        transform.parent.position = new Vector3(5, 0, -1.5f);
+        gameObject.SetActive(false);
+        transform.parent.gameObject.SetActive(false);
     }
 
     public virtual void ShiningFX()
@@ -151,7 +140,7 @@ public class PlayerAnimation : MonoBehaviour
             // shining moves between 0 and 1 and back; one iteration is one full up-and-down cycle.
             // At speed 10 a cycle takes about 0.2 s, so (20, 8) gives about 0.8 s.
             shining += shiningTurn * shiningSpeed * Time.deltaTime;
-            shining = Mathf.Clamp(shining, (float) 0, (float) 1);
+            shining = Mathf.Clamp(shining, 0, 1);
             // The exact float comparisons work because Clamp returns exactly 0 or 1 at the ends.
             if (shining == 0)
             {
@@ -169,18 +158,18 @@ public class PlayerAnimation : MonoBehaviour
             // drives the shine amount.
             if (shiningOpacity)
             {
-                ((Component) this).renderer.material.SetFloat("_Opacity", 1 - shining);
+                renderer.material.SetFloat("_Opacity", 1 - shining);
             }
             else
             {
-                ((Component) this).renderer.material.SetFloat("_Shining", shining);
+                renderer.material.SetFloat("_Shining", shining);
             }
         }
         // This check sits outside the first block, so it also resets the effect when ShiningStart
         // is given a max of 0 or less.
         if (shiningIteration >= shiningIterationMax)
         {
-            this.ShiningEnd();
+            ShiningEnd();
             shiningIteration = 0;
             shiningStart = false;
         }
@@ -200,11 +189,7 @@ public class PlayerAnimation : MonoBehaviour
 
     public virtual void ShiningEnd()
     {
-        ((Component) this).renderer.material.SetFloat("_Opacity", (float) 1);
-        ((Component) this).renderer.material.SetFloat("_Shining", (float) 0);
-    }
-
-    public virtual void Main()
-    {
+        renderer.material.SetFloat("_Opacity", 1);
+        renderer.material.SetFloat("_Shining", 0);
     }
 }
