@@ -121,25 +121,25 @@ public class MainTitle : MonoBehaviour {
 	/// in reference units, so menu groups centre by subtracting half their size.
 	/// </summary>
 	public virtual Vector3 ScaleGUI() {
-		float guiScale = default(float);
-		Vector3 guiScale_2 = default(Vector3);
+		float scale;
+		Vector3 scaleVector;
 		// For 768x1024 the ratio is 1.333. That takes the first branch: scale 1024/960 = 1.067, x
 		// = 360, y = 480. For 1080x2340 the ratio is 2.167, so scale is 1080/640 = 1.6875, x =
 		// 320, y = 693.3.
-		float ratio = ((float)Screen.height + 0) / (float)Screen.width;
+		float ratio = (float)Screen.height / Screen.width;
 		if (ratio <= 1.5f) {
-			guiScale = ((float)Screen.height + 0) / 960;
-			guiScale_2 = new Vector3(guiScale,guiScale,1);
+			scale = (float)Screen.height / 960;
+			scaleVector = new Vector3(scale,scale,1);
 			x = 480 / ratio;
 			y = 480;
 		}
 		else {
-			guiScale = ((float)Screen.width + 0) / 640;
-			guiScale_2 = new Vector3(guiScale,guiScale,1);
+			scale = (float)Screen.width / 640;
+			scaleVector = new Vector3(scale,scale,1);
 			x = 320;
 			y = 320 * ratio;
 		}
-		return guiScale_2;
+		return scaleVector;
 	}
 
 	public virtual void OnGUI() {
@@ -386,21 +386,21 @@ public class MainTitle : MonoBehaviour {
 	/// Any index other than 0 gets the same text.
 	/// </summary>
 	public virtual string BG_Style(int index) {
-		string String = null;
-		if (index == 0) String = "Random BG";
-		else String = "Select BG:      0";
-		return String;
+		string text;
+		if (index == 0) text = "Random BG";
+		else text = "Select BG:      0";
+		return text;
 	}
 
 	/// <summary>
 	/// Index 3 and anything above 2 both mean music off.
 	/// </summary>
 	public virtual string BGM_Style(int index) {
-		string String = null;
-		if (index == 0) String = "Random Music";
-		else if (index == 1) String = "BG Music: Luka";
-		else if (index == 2) String = "BG Music: Miku";
-		else String = "BG Music Off";
-		return String;
+		string text;
+		if (index == 0) text = "Random Music";
+		else if (index == 1) text = "BG Music: Luka";
+		else if (index == 2) text = "BG Music: Miku";
+		else text = "BG Music Off";
+		return text;
 	}
 }
