@@ -317,37 +317,37 @@ public class Controller : MonoBehaviour
 
 	Vector3 ScaleGUI()
 	{
-		float _s;
-		Vector3 _temp;
+		float _scale;
+		Vector3 _scaleVector;
 		// Tall screens (height/width above 1.5) lay out on a 640-wide canvas, others on a 960-high
 		// one. At 1080x1920 the ratio is 1.778, the scale 1.6875, the canvas 640x1137.8, and the
 		// centre (320, 568.9).
-		float _stdScale = (Screen.height + 0.0f)/Screen.width;
+		float _ratio = (float)Screen.height/Screen.width;
 
-		if(_stdScale > 1.5f)
+		if(_ratio > 1.5f)
 		{
-			_s = (Screen.width + 0.0f)/640.0f;
-			_temp = new Vector3(_s, _s, 1.0f);
+			_scale = (float)Screen.width/640.0f;
+			_scaleVector = new Vector3(_scale, _scale, 1.0f);
 
 			xFull = 640;
-			yFull = 640 * _stdScale;
+			yFull = 640 * _ratio;
 
 			xScreen = 320;
-			yScreen = 320 * _stdScale;
+			yScreen = 320 * _ratio;
 		}
 		else
 		{
-			_s = (Screen.height + 0.0f)/960.0f;
-			_temp = new Vector3(_s, _s, 1.0f);
+			_scale = (float)Screen.height/960.0f;
+			_scaleVector = new Vector3(_scale, _scale, 1.0f);
 
-			xFull = 960 / _stdScale;
+			xFull = 960 / _ratio;
 			yFull = 960;
 
-			xScreen = 480 / _stdScale;
+			xScreen = 480 / _ratio;
 			yScreen = 480;
 		}
 
-		return _temp;
+		return _scaleVector;
 	}
 
 	void OnGUI()
