@@ -18,9 +18,8 @@ public class Bomb_Move : MonoBehaviour {
 
 		public void Update () {
 	
-			var y =  t.position.y + speed * Time.deltaTime;
 			Vector3 position = t.position;
-			position.y = y;
+			position.y += speed * Time.deltaTime;
 			t.position = position;
 			
 			if(t.position.y > 17)

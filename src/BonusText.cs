@@ -26,9 +26,8 @@ public class BonusText : MonoBehaviour {
 	
 	public void Update(){
 		
-		var y = transform.position.y + 3*Time.deltaTime;
 		Vector3 position = transform.position;
-		position.y = y;
+		position.y += 3*Time.deltaTime;
 		transform.position = position;
 		
 		// A new Fade runs every frame and takes one step. Only the run that reaches full opacity

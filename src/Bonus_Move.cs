@@ -99,13 +99,11 @@ public class Bonus_Move : MonoBehaviour {
 			// Removed on the 11th bounce.
 			if(iteration>10) Destroy(gameObject);
 			
-			var a = transform.position.x + x*speed*Time.deltaTime;
 			Vector3 position = transform.position;
-			position.x = a;
+			position.x += x*speed*Time.deltaTime;
 			transform.position = position;
-			var b = transform.position.y + y*speed*Time.deltaTime;
 			position = transform.position;
-			position.y = b;
+			position.y += y*speed*Time.deltaTime;
 			transform.position = position;
 			
 			

@@ -28,24 +28,20 @@ public class Bubble : MonoBehaviour {
 		// +0.68.
 		if(PlayerControl.turnLeft){
 		
-			var x = -1f;
 			Vector3 scale = transform.localScale;
-			scale.x = x;
+			scale.x = -1f;
 			transform.localScale = scale;
-			x = -0.68f;
 			Vector3 position = transform.localPosition;
-			position.x = x;
+			position.x = -0.68f;
 			transform.localPosition = position;
 		}
 		else{
 	
-			var y = 1f;
 			Vector3 scale = transform.localScale;
-			scale.x = y;
+			scale.x = 1f;
 			transform.localScale = scale;
-			y = 0.68f;
 			Vector3 position = transform.localPosition;
-			position.x = y;
+			position.x = 0.68f;
 			transform.localPosition = position;
 		}
 		

@@ -19,13 +19,11 @@ public class BubbleBullet : MonoBehaviour {
 			max = Random.Range(-10,11) * 0.2f;
 
 			scale = 0.5f;
-			var x = scale;
 			Vector3 localScale = transform.localScale;
-			localScale.x = x;
+			localScale.x = scale;
 			transform.localScale = localScale;
-			x = scale;
 			localScale = transform.localScale;
-			localScale.y = x;
+			localScale.y = scale;
 			transform.localScale = localScale;
 			
 
@@ -72,25 +70,21 @@ public class BubbleBullet : MonoBehaviour {
 				x = 0;
 			}
 			
-			var a = transform.position.x + x * Time.deltaTime;
 			Vector3 position = transform.position;
-			position.x = a;
+			position.x += x * Time.deltaTime;
 			transform.position = position;
-			var b = transform.position.y + y *Time.deltaTime;
 			position = transform.position;
-			position.y = b;
+			position.y += y *Time.deltaTime;
 			transform.position = position;
 			
 			// Scale grows from 0.5 at 1 per second and caps at 2 after 1.5 s.
 			if(scale < 2 ) scale+=1 * Time.deltaTime;
 			else scale = 2;
-			a = scale;
 			Vector3 localScale = transform.localScale;
-			localScale.x = a;
+			localScale.x = scale;
 			transform.localScale = localScale;
-			a = scale;
 			localScale = transform.localScale;
-			localScale.y = a;
+			localScale.y = scale;
 			transform.localScale = localScale;
 			
 			// Removed above y 15, or on hitting an Enemy.

@@ -12,9 +12,8 @@ public class BulletMove : MonoBehaviour {
 		public void Update () {
 		
 			// Rises 10 units per second. Removed above y 15 or on touching an Enemy.
-			var y =  t.position.y + 10 *Time.deltaTime;
 			Vector3 position = t.position;
-			position.y = y;
+			position.y += 10 *Time.deltaTime;
 			t.position = position;
 			
 			if(t.position.y > 15){

@@ -27,9 +27,8 @@ public class BulletMove02 : MonoBehaviour {
 		public void Update () {
 		
 		
-			var x = t.position.x + dir * Time.deltaTime;
 			Vector3 position = t.position;
-			position.x = x;
+			position.x += dir * Time.deltaTime;
 			t.position = position;
 	
 			// Removed once it leaves the 0..10 x range.

@@ -10,9 +10,8 @@ public class DiscardFX : MonoBehaviour {
 		if(speed<10) speed+=20*Time.deltaTime;
 		else speed = 5;
 		
-		var x = transform.position.y - speed * Time.deltaTime;
 		Vector3 position = transform.position;
-		position.y = x;
+		position.y -= speed * Time.deltaTime;
 		transform.position = position;
 			
 		transform.Rotate(0,0,540*Time.deltaTime);

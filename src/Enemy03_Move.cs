@@ -86,10 +86,9 @@ public class Enemy03_Move : MonoBehaviour
 						getPlayerPosition = false;
 					}
 
-					float _tmpP = t.position.x;
-					if(Mathf.Abs(_tmpP - attackPosition) > Mathf.Max(0.05f, 2.5f * Time.deltaTime))
+					if(Mathf.Abs(t.position.x - attackPosition) > Mathf.Max(0.05f, 2.5f * Time.deltaTime))
 					{
-						if(_tmpP > attackPosition)
+						if(t.position.x > attackPosition)
 							t.position = new Vector3(t.position.x - 5 * Time.deltaTime,  t.position.y,  t.position.z);
 						else
 							t.position = new Vector3(t.position.x + 5 * Time.deltaTime,  t.position.y,  t.position.z);

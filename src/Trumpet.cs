@@ -5,10 +5,6 @@ public class Trumpet : MonoBehaviour {
 	public GameObject trumpetFX;
 	bool display = true;
 
-	public Trumpet() {
-		display = true;
-	}
-	
 	// Use this for initialization
 	public void Start () {
 		transform.parent = Controller.player.transform;
